@@ -61,12 +61,12 @@ public class TicketGridAdapter : GridAdapter<GridParams, TicketViewsHolder>
         }
 
 
-        // This is the reverse of the result grid: the multiplier shows when ShowJackpot is false.
+        // As in the result grid, the multiplier shows only when ShowJackpot is set.
         // When JackpotMultiply is null, the text isn't reset, so a recycled cell keeps its old
         // value.
         if (model.JackpotMultiply != null)
         {
-            if (Static_RuntimeVariable.Retailer_Data.ShowJackpot == false)
+            if (Static_RuntimeVariable.Retailer_Data.ShowJackpot == true)
             {
                 newOrRecycled.Multiply.text = "- " + model.JackpotMultiply.ToString();
             }

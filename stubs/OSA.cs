@@ -1,0 +1,84 @@
+// Stand-in for the OSA scroll view asset (Com.TheFallenGames.OSA, frame8 extensions): when its list changes,
+// a grid makes one cell per item from its cell prefab, and the views holder collects and shows the cell.
+using System.Collections.Generic;
+using Com.TheFallenGames.OSA.DataHelpers;
+using UnityEngine;
+
+namespace frame8.Logic.Misc.Other.Extensions
+{
+    public static class TransformExtensions
+    {
+        public static void GetComponentAtPath<T>(this Transform transform, string path, out T component)
+        {
+            Transform child = transform.Find(path);
+            component = child == null ? default : child.GetComponent<T>();
+        }
+    }
+}
+
+namespace Com.TheFallenGames.OSA.CustomAdapters.GridView
+{
+    public class GridParams
+    {
+        public RectTransform CellPrefab;
+    }
+
+    public class CellViewsHolder
+    {
+        public int ItemIndex;
+        public RectTransform views;
+
+        public virtual void CollectViews()
+        {
+        }
+    }
+
+    public abstract class GridAdapter<TParams, TCellVH> : MonoBehaviour, IItemsAdapter where TParams : GridParams where TCellVH : CellViewsHolder, new()
+    {
+        public TParams Parameters;
+        readonly List<TCellVH> cells = new List<TCellVH>();
+
+        protected virtual void Start()
+        {
+        }
+
+        protected abstract void UpdateCellViewsHolder(TCellVH newOrRecycled);
+
+        void IItemsAdapter.ResetItems(int count)
+        {
+            foreach (TCellVH cell in cells)
+                Destroy(cell.views.gameObject);
+            cells.Clear();
+            for (int i = 0; i < count; i++)
+            {
+                GameObject cell = Instantiate(Parameters.CellPrefab.gameObject);
+                cell.transform.SetParent(transform);
+                cell.SetActive(true);
+                TCellVH holder = new TCellVH { ItemIndex = i, views = (RectTransform)cell.transform };
+                holder.CollectViews();
+                UpdateCellViewsHolder(holder);
+                cells.Add(holder);
+            }
+        }
+    }
+}
+
+namespace Com.TheFallenGames.OSA.DataHelpers
+{
+    public interface IItemsAdapter
+    {
+        void ResetItems(int count);
+    }
+
+    public class SimpleDataHelper<T>
+    {
+        readonly IItemsAdapter adapter;
+
+        public SimpleDataHelper(IItemsAdapter adapter) => this.adapter = adapter;
+
+        public List<T> List { get; } = new List<T>();
+        public T this[int index] => List[index];
+
+        public void NotifyListChangedExternally(bool freezeEndEdge) => adapter.ResetItems(List.Count);
+    }
+}
