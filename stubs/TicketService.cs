@@ -65,7 +65,7 @@ public class TicketService : IDisposable
     {
         JToken ticket = data["Tickets"].FirstOrDefault(t => (string)t["TicketID"] == ticketID);
         string state = (string)ticket?["State"];
-        string refusal = (int?)JObject.Parse(body)["RetailerID"] != (int)Retailer["RetailerID"] ? "Unknown retailer"
+        string refusal = (int?)JsonConvert.DeserializeObject<JObject>(body)?["RetailerID"] != (int)Retailer["RetailerID"] ? "Unknown retailer"
             : ticket == null ? "Ticket " + ticketID + " not found"
             : state != (claim ? "Won" : "Open") ? "Ticket " + ticketID + " can't be " + (claim ? "claimed" : "cancelled") + ": " + state
             : null;
