@@ -1,5 +1,5 @@
 // Stand-in for the QR decoder asset (a camera device): the camera starts and stops, and while it plays the
-// decoder reports a text once per start. There is no camera here: the example hands it the decoded text.
+// decoder reports the text it reads. There is no camera here: the example hands it the decoded text.
 using System;
 using UnityEngine;
 
@@ -7,19 +7,19 @@ public class QRCodeDecodeController : MonoBehaviour
 {
     public DeviceController e_DeviceController = new DeviceController();
     public event Action<string> onQRScanFinished;
-    bool decoded;
 
-    public void Reset() => decoded = false;
+    public void Reset()
+    {
+        // The decoder holds nothing between scans here.
+    }
+
     public void StartWork() => e_DeviceController.isPlaying = true;
     public void StopWork() => e_DeviceController.isPlaying = false;
 
     public void Decode(string text)
     {
-        if (e_DeviceController.isPlaying && !decoded)
-        {
-            decoded = true;
+        if (e_DeviceController.isPlaying)
             onQRScanFinished?.Invoke(text);
-        }
     }
 }
 
