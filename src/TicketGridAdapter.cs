@@ -43,7 +43,7 @@ public class TicketGridAdapter : GridAdapter<GridParams, TicketViewsHolder>
         newOrRecycled.WinPoint.text = model.WinPoint.ToString();
         newOrRecycled.EndPoint.text = model.EndPoint.ToString();
         newOrRecycled.ClaimStatus.text = model.ClaimStatus.ToString();
-        newOrRecycled.Result.text = model.Result.ToString();
+        newOrRecycled.Result.text = model.Result?.ToString();
 
         // An empty result, such as a draw not yet run, clears the sprite. A non-empty result that
         // isn't in ResultList_12 gives -1 and throws.
@@ -61,9 +61,8 @@ public class TicketGridAdapter : GridAdapter<GridParams, TicketViewsHolder>
         }
 
 
-        // As in the result grid, the multiplier shows only when ShowJackpot is set.
-        // When JackpotMultiply is null, the text isn't reset, so a recycled cell keeps its old
-        // value.
+        // As in the result grid, the multiplier shows only when ShowJackpot is set. When
+        // JackpotMultiply is null, the text is cleared, so a recycled cell drops its old value.
         if (model.JackpotMultiply != null)
         {
             if (Static_RuntimeVariable.Retailer_Data.ShowJackpot == true)
@@ -75,11 +74,16 @@ public class TicketGridAdapter : GridAdapter<GridParams, TicketViewsHolder>
                 newOrRecycled.Multiply.text = string.Empty;
             }
         }
+        else
+        {
+            newOrRecycled.Multiply.text = string.Empty;
+        }
 
         newOrRecycled.DrawTime.text = model.DrawTime.ToString("dd-MM-yyyy hh:mm:ss tt");
         newOrRecycled.TicketTime.text = model.TicketTime.ToString("dd-MM-yyyy hh:mm:ss tt");
 
         //Player Row Click Event For Ticket Details
+        newOrRecycled.RowClick.onClick.RemoveAllListeners();
         newOrRecycled.RowClick.onClick.AddListener(() =>
                                                             {
                                                                 GameScript.SelectedTicketID = model.TicketID;

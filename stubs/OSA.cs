@@ -44,20 +44,24 @@ namespace Com.TheFallenGames.OSA.CustomAdapters.GridView
 
         protected abstract void UpdateCellViewsHolder(TCellVH newOrRecycled);
 
+        // Cells already made are recycled for the new items, as the scroll view does; cells past the count go.
         void IItemsAdapter.ResetItems(int count)
         {
-            foreach (TCellVH cell in cells)
-                Destroy(cell.views.gameObject);
-            cells.Clear();
+            for (int i = count; i < cells.Count; i++)
+                Destroy(cells[i].views.gameObject);
+            if (cells.Count > count)
+                cells.RemoveRange(count, cells.Count - count);
             for (int i = 0; i < count; i++)
             {
-                GameObject cell = Instantiate(Parameters.CellPrefab.gameObject);
-                cell.transform.SetParent(transform);
-                cell.SetActive(true);
-                TCellVH holder = new TCellVH { ItemIndex = i, views = (RectTransform)cell.transform };
-                holder.CollectViews();
-                UpdateCellViewsHolder(holder);
-                cells.Add(holder);
+                if (i == cells.Count)
+                {
+                    GameObject cell = Instantiate(Parameters.CellPrefab.gameObject);
+                    cell.transform.SetParent(transform);
+                    cell.SetActive(true);
+                    cells.Add(new TCellVH { ItemIndex = i, views = (RectTransform)cell.transform });
+                    cells[i].CollectViews();
+                }
+                UpdateCellViewsHolder(cells[i]);
             }
         }
     }

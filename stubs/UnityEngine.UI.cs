@@ -8,6 +8,7 @@ namespace UnityEngine.Events
         Action calls;
 
         public void AddListener(Action call) => calls += call;
+        public void RemoveAllListeners() => calls = null;
         public void Invoke() => calls?.Invoke();
     }
 }
@@ -18,7 +19,10 @@ namespace UnityEngine.UI
 
     public class Text : MonoBehaviour
     {
-        public string text = "";
+        string shown = "";
+
+        // As in Unity, a text set to null shows empty.
+        public string text { get => shown; set => shown = value ?? ""; }
     }
 
     public class Image : MonoBehaviour

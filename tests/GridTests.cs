@@ -76,6 +76,21 @@ public class GridTests : SceneTest
     }
 
     [Fact]
+    public void TicketGridRebindsARecycledRowToATicketNotYetDrawn()
+    {
+        Scene.TicketGrid.BindDataToGrid(Parse<RetailerTicketList_Response.RetailerTicketList>(Tickets));
+        int StaleClicks = 0;
+        Row(Scene.TicketGrid, 0).GetComponent<Button>().onClick.AddListener(() => StaleClicks++);
+        Scene.TicketGrid.BindDataToGrid(Parse<RetailerTicketList_Response.RetailerTicketList>("[{'TicketID':1003,'ClaimStatus':'Open'}]"));
+
+        Assert.Equal("", Text(Scene.TicketGrid, 0, "Multiply"));
+        Assert.Null(Sprite(Scene.TicketGrid, 0, "ResultImg"));
+        Click("TicketRow");
+        Assert.Equal(1003, Scene.TicketDetails.SelectedTicketID);
+        Assert.Equal(0, StaleClicks);
+    }
+
+    [Fact]
     public void ItemGridShowsItemsWithTheirSprites()
     {
         Scene.ItemGrid.BindDataToGrid(Parse<RetailerTicketDetails_Response.RetailerTicketDetails>("[{'Item':'JS','Point':10},{'Item':'KC','Point':5}]"));
