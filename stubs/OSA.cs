@@ -1,5 +1,6 @@
 // Stand-in for the OSA scroll view asset (Com.TheFallenGames.OSA, frame8 extensions): when its list changes,
-// a grid makes one cell per item from its cell prefab, and the views holder collects and shows the cell.
+// a grid recycles the cells it has for the first items, makes the rest from its cell prefab and drops cells
+// past the count; the views holder collects a new cell, and every cell is shown again.
 using System.Collections.Generic;
 using Com.TheFallenGames.OSA.DataHelpers;
 using UnityEngine;
@@ -44,7 +45,6 @@ namespace Com.TheFallenGames.OSA.CustomAdapters.GridView
 
         protected abstract void UpdateCellViewsHolder(TCellVH newOrRecycled);
 
-        // Cells already made are recycled for the new items, as the scroll view does; cells past the count go.
         void IItemsAdapter.ResetItems(int count)
         {
             for (int i = count; i < cells.Count; i++)
