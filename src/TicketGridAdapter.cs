@@ -43,7 +43,7 @@ public class TicketGridAdapter : GridAdapter<GridParams, TicketViewsHolder>
         newOrRecycled.WinPoint.text = model.WinPoint.ToString();
         newOrRecycled.EndPoint.text = model.EndPoint.ToString();
         newOrRecycled.ClaimStatus.text = model.ClaimStatus.ToString();
-        newOrRecycled.Result.text = model.Result?.ToString();
+        newOrRecycled.Result.text = model.Result;
 
         // An empty result, such as a draw not yet run, clears the sprite. A non-empty result that
         // isn't in ResultList_12 gives -1 and throws.
@@ -67,7 +67,7 @@ public class TicketGridAdapter : GridAdapter<GridParams, TicketViewsHolder>
         {
             if (Static_RuntimeVariable.Retailer_Data.ShowJackpot == true)
             {
-                newOrRecycled.Multiply.text = "- " + model.JackpotMultiply.ToString();
+                newOrRecycled.Multiply.text = "- " + model.JackpotMultiply;
             }
             else
             {
